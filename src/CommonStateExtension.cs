@@ -1,7 +1,7 @@
 using System.IO;
 using System.Text;
 using Microsoft.Extensions.Configuration;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using Intelledox.Extension.State;
 using Intelledox.Model;
