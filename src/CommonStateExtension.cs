@@ -5,7 +5,6 @@ using CommonServiceLocator;
 using System;
 using Intelledox.Extension.State;
 using Intelledox.Model;
-using Intelledox.QAWizard;
 using Intelledox.Controller;
 
 
@@ -36,7 +35,7 @@ namespace GALTAVIO.StateExtensions
 
         public override void WriteHtml(StateProperties properties, TextWriter writer)
         {
-            Project project = ProjectController.GetProject(((WizardFragment)properties.Context.Wizard).ProjectGuid);
+            Project project = ProjectController.GetProject(properties.Context.Wizard.ProjectGuid);
             User user = UserController.GetUser(properties.Context.Wizard.UserGuid);
 
             var config = ServiceLocator.Current.GetInstance<IConfigurationRoot>();
